@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyCurrent : MonoBehaviour
+{
+    public GameObject ThisRoad;
+
+    public void Destroy()
+    {
+        Destroy(ThisRoad);
+    }
+}
