@@ -17,6 +17,11 @@ public class CollisionInformator : MonoBehaviour
         {
             col.gameObject.GetComponent<DestroyCurrent>().Destroy();
         }
+
+        if(col.tag == "NearMiss")
+        {
+            challengeMan.nearmissesThisRound++;
+        }
         
     }
     public void OnCollisionEnter (Collision col)

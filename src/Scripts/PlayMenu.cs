@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PlayMenu : MonoBehaviour
+{
+    public bool crashed;
+    public ScoreManager scoreMan;
+    public ChallengeManager challengeMan;
+
+    public void Crash()
+    {
+        crashed = true;
+        challengeMan.scoreThisRound = scoreMan.Score;
+        challengeMan.ChallengeCheck();
+    }
+}
