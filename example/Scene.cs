@@ -1,6 +1,7 @@
 // The game's scene as Unity would load it, built in code: every object and Inspector reference that the scripts
 // use, with blank placeholders for texts, images, sprites and materials. Step() does Unity's part for a frame:
 // the physics contacts of the player's car, then the scripts.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -224,8 +225,8 @@ public class Scene
             foreach (GameObject other in GameObject.FindGameObjectsWithTag(size.Key))
             {
                 Vector3 distance = other.transform.position - car.transform.position;
-                if (System.Math.Abs(distance.x) < size.Value.x + carHalfSize.x
-                    && System.Math.Abs(distance.z) < size.Value.z + carHalfSize.z)
+                if (Math.Abs(distance.x) < size.Value.x + carHalfSize.x
+                    && Math.Abs(distance.z) < size.Value.z + carHalfSize.z)
                 {
                     now.Add(other);
                 }
@@ -233,7 +234,7 @@ public class Scene
         }
         foreach (GameObject other in now)
         {
-            if (!touching.Contains(other) && System.Array.IndexOf(triggers, other.tag) < 0)
+            if (!touching.Contains(other) && Array.IndexOf(triggers, other.tag) < 0)
             {
                 car.SendMessage("OnCollisionEnter", new Collision(other));
                 other.SendMessage("OnCollisionEnter", new Collision(car));
@@ -241,7 +242,7 @@ public class Scene
         }
         foreach (GameObject other in touching)
         {
-            if (!now.Contains(other) && System.Array.IndexOf(triggers, other.tag) >= 0)
+            if (!now.Contains(other) && Array.IndexOf(triggers, other.tag) >= 0)
             {
                 car.SendMessage("OnTriggerExit", other.GetComponent<Collider>());
             }

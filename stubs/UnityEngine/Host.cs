@@ -81,9 +81,9 @@ namespace UnityEngine
             List<MonoBehaviour> running = new List<MonoBehaviour>();
             foreach (GameObject gameObject in objects.ToArray())
             {
-                foreach (Component component in gameObject.activeInHierarchy ? gameObject.components : new List<Component>())
+                foreach (Component component in gameObject.components)
                 {
-                    if (component is MonoBehaviour behaviour && behaviour.enabled)
+                    if (component is MonoBehaviour behaviour && behaviour.enabled && gameObject.activeInHierarchy)
                     {
                         running.Add(behaviour);
                     }

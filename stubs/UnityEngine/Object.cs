@@ -17,13 +17,12 @@ namespace UnityEngine
             Host.destroyed.Add((GameObject)obj);
         }
 
-        // Copies a GameObject with its children and components, as Unity copies a prefab: references
-        // inside the copy point at the copy's own parts, references outside it stay.
+        // Copies a GameObject (the game copies no other object) with its children and components, as Unity
+        // copies a prefab: references inside the copy point at the copy's own parts, references outside it stay.
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
-            Copy(source.transform, null, copies);
+            Copy((original as GameObject).transform, null, copies);
             foreach (KeyValuePair<Object, Object> pair in copies)
             {
                 if (pair.Key is GameObject || pair.Key is Transform)
