@@ -23,7 +23,7 @@ for (int frame = 0; !scene.playMenu.crashed && frame < 120 / Scene.FrameTime; fr
             steer = MathF.Sign(aiCar.transform.position.x - car.x);
         }
     }
-Input.SetAxis("Horizontal", steer);
+    Input.SetAxis("Horizontal", steer);
     scene.Step();
 }
 Input.SetAxis("Horizontal", 0);
