@@ -70,6 +70,22 @@ public class RuleTests : SceneTest
     }
 
     [Fact]
+    public void EachCaseOpeningRerollsAnew()
+    {
+        // Opening every car of the case one after another rolls more than 30 duplicates in all with this seed.
+        PlayerPrefs.SetInt("Coins", 3251);
+        Scene scene = NewScene();
+        Random.InitState(7);
+        for (int opened = 0; opened < 12; opened++)
+        {
+            Host.Click(scene.openCaseButton);
+            scene.Run(3.1f);
+        }
+        Assert.False(scene.caseMan.FailText.activeSelf);
+        Assert.Equal(24, PlayerPrefs.GetString("unlockedCars").Length);
+    }
+
+    [Fact]
     public void PaintCannotBeBoughtWithoutTheCoins()
     {
         PlayerPrefs.SetInt("Coins", 50);

@@ -29,6 +29,7 @@ public class CaseManager : MonoBehaviour
 
         if (coinMan.Coins > price)
         {
+            retryTimes = 0;
             UnlockCase();
 
         }
