@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// The rules and branches that the jobs rest on.
+// The rules and branches that the features rest on.
 public class RuleTests : SceneTest
 {
     [Theory]

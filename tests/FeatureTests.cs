@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One short test a job.
-public class JobTests : SceneTest
+// One short test for each of the game's features.
+public class FeatureTests : SceneTest
 {
     [Fact]
     public void CameraFollowsTheCar()
